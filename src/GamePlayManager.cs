@@ -571,7 +571,7 @@ public class GamePlayManager : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("CurrentMission")!=10)
 		{
-			PlayerPrefs.SetInt("CurrentMission",PlayerPrefs.GetInt("CurrentMission")+1);
+			PlayerPrefs.SetInt("CurrentMission",PlayerPrefs.GetInt("CurrentMission",1)+1);
 			
 			Application.LoadLevel("MainMenu");
 		}
@@ -606,7 +606,7 @@ public class GamePlayManager : MonoBehaviour {
 			}
 			else
 			{
-				PlayerPrefs.SetInt("Level_"+(PlayerPrefs.GetInt("CurrentMission")+1),2);
+				PlayerPrefs.SetInt("Level_"+(PlayerPrefs.GetInt("CurrentMission",1)+1),2);
 			}
 			DelayComplete();
 			Panel_Gameplay.SetActive(true);
@@ -672,7 +672,7 @@ public class GamePlayManager : MonoBehaviour {
 	
 	void SetMissionsData()
 	{
-		mission=PlayerPrefs.GetInt("CurrentMission");
+		mission=PlayerPrefs.GetInt("CurrentMission",1);
 
 		string TaskData="No Data";
 		if(mission==1)

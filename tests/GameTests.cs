@@ -35,6 +35,8 @@ public class GameTests
 		Assert.Matches("^t[12]$",GameObject.Find("Quad (1)").GetComponent<MeshRenderer>().material.name);
 		Assert.Contains("panels Panel_Gameplay | timer  | task 0/20 | lights Green1,Green2,Green3,Green4 |",Run("MissionStart"));
 		Assert.Contains("timer 01:14 |",Run("wait 1.1"));
+		PlayerPrefs.DeleteAll();
+		Assert.Contains("task 0/10 |",Run("load 2"));
 	}
 
 	[Fact]
@@ -108,6 +110,16 @@ public class GameTests
 		}
 		Assert.True(GamePlayManager.Instancee.Panel_Complete.activeSelf);
 		Assert.Equal(0,PlayerPrefs.GetInt("Level_11"));
+		PlayerPrefs.DeleteAll();
+		Run("load 2");
+		Run("MissionStart");
+		for(int i=0;i<10;i++)
+		{
+			Run("vehicle");
+		}
+		Assert.Equal(2,PlayerPrefs.GetInt("Level_2"));
+		Run("NEXT");
+		Assert.Equal(2,PlayerPrefs.GetInt("CurrentMission"));
 	}
 
 	[Fact]
