@@ -59,7 +59,7 @@ public class GamePlayManager : MonoBehaviour {
 	GameObject CAM_BUTTON;
 	GameObject SButton;
 
-	GameObject slidder;
+	GameObject slider;
 
 	public bool missionfail;
 	void  Start ()
@@ -109,14 +109,14 @@ public class GamePlayManager : MonoBehaviour {
 		PauseButton = GameObject.Find( "PAUSE");
 		CAM_BUTTON= GameObject.Find("CAM_ROT");
 		SButton=GameObject.Find("S");
-		slidder=GameObject.Find("Slider");
+		slider=GameObject.Find("Slider");
 
 	
 		
 
-		if(slidder){
-			slidder.GetComponent<Slider>().maxValue=65;
-			slidder.GetComponent<Slider>().value=65;
+		if(slider){
+			slider.GetComponent<Slider>().maxValue=65;
+			slider.GetComponent<Slider>().value=65;
 
 		}
 
@@ -215,8 +215,8 @@ public class GamePlayManager : MonoBehaviour {
 		if(Time.timeScale==1 && !GameStop)
 		{
 			
-			if(slidder){
-				GameObject.Find ("Main Camera").GetComponent<Camera> ().fieldOfView = slidder.GetComponent<Slider>().value;
+			if(slider){
+				GameObject.Find ("Main Camera").GetComponent<Camera> ().fieldOfView = slider.GetComponent<Slider>().value;
 			}
 
 			if(TrainsSpeedString1=="fast")
@@ -472,7 +472,7 @@ public class GamePlayManager : MonoBehaviour {
 				PauseButton.SetActive(true);
 				CAM_BUTTON.SetActive(true);
 				SButton.SetActive(true);
-				slidder.SetActive(true);
+				slider.SetActive(true);
 	
 			}
 
@@ -492,7 +492,7 @@ public class GamePlayManager : MonoBehaviour {
 				PauseButton.SetActive(false);
 				CAM_BUTTON.SetActive(false);
 				SButton.SetActive(false);
-				slidder.SetActive(false);
+				slider.SetActive(false);
 			}
 		}
 	}
