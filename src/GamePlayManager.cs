@@ -187,9 +187,8 @@ public class GamePlayManager : MonoBehaviour {
 			time = time - 1;
 			var minutes = Mathf.Floor(time / 60);
 			var seconds = time % 60;
-			var fraction = (time * 100) % 100;
 			
-			CountDownTimer.text = string.Empty+minutes.ToString("00") + ":" + seconds.ToString("00") ;
+			CountDownTimer.text = minutes.ToString("00") + ":" + seconds.ToString("00") ;
 			
 			if(CountDownTimer.text=="00:00" )
 			{
@@ -263,7 +262,7 @@ public class GamePlayManager : MonoBehaviour {
 
 	void Update()
 	{
-		GameObject.Find("CAM_CUBE").transform.rotation = Quaternion.Lerp(GameObject.Find("CAM_CUBE").transform.rotation, targetRotation, 1 * smooth * Time.deltaTime);
+		GameObject.Find("CAM_CUBE").transform.rotation = Quaternion.Lerp(GameObject.Find("CAM_CUBE").transform.rotation, targetRotation, smooth * Time.deltaTime);
 		//Camera rotation Buttons
 
 		if(Application.loadedLevel==1)
