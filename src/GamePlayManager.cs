@@ -87,7 +87,6 @@ public class GamePlayManager : MonoBehaviour {
 		bgRandom = Random.Range (1,3);
 		Material bg =  Resources.Load("t"+bgRandom,typeof(Material)) as Material;
 		GameObject.Find("Quad (1)").GetComponent<MeshRenderer>().material = bg;
-		// Bg change Complete
 
 
 		GameObject.Find ("Main Camera").GetComponent<Camera> ().fieldOfView = 60;
@@ -209,7 +208,6 @@ public class GamePlayManager : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		// Slider fov add complete
 
 		if(Time.timeScale==1 && !GameStop)
 		{
